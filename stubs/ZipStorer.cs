@@ -1,6 +1,5 @@
 // Stand-in for the ZipStorer library (a one-file zip writer), which no package registry serves.
 // It holds only the members that MainWindow calls and hands the zip work on to SharpZipLib.
-using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace System.IO.Compression
@@ -24,25 +23,15 @@ namespace System.IO.Compression
 
         public void AddStream(Compression method, string filenameInZip, Stream source, DateTime modTime, string comment)
         {
-            MemoryStream data = new MemoryStream();
-            source.CopyTo(data);
-
             ZipEntry entry = new ZipEntry(filenameInZip);
             entry.IsUnicodeText = EncodeUTF8;
             entry.DateTime = modTime;
             entry.Comment = comment;
             entry.CompressionMethod = (CompressionMethod)method;
-            if (method == Compression.Store)
-            {
-                Crc32 crc = new Crc32();
-                crc.Update(new ArraySegment<byte>(data.GetBuffer(), 0, (int)data.Length));
-                entry.Crc = crc.Value;
-                entry.Size = data.Length;
-                entry.CompressedSize = data.Length;
-            }
 
+            // The file is seekable, so SharpZipLib writes a stored entry's size and CRC-32 back into its local header.
             _ZipStream.PutNextEntry(entry);
-            data.WriteTo(_ZipStream);
+            source.CopyTo(_ZipStream);
             _ZipStream.CloseEntry();
         }
 
