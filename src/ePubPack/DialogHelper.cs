@@ -13,7 +13,7 @@ namespace ePubPack
         }
         public static string OpenMimetypeFileDialog(string initialPath)
         {
-            string OpenMimetypeFileDialogFN = null;
+            string fileName = null;
 
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
 
@@ -31,9 +31,9 @@ namespace ePubPack
             var result = dlg.ShowDialog();
 
             if ((result == true) && (result.HasValue))
-                OpenMimetypeFileDialogFN = dlg.FileName;
+                fileName = dlg.FileName;
 
-            return OpenMimetypeFileDialogFN;
+            return fileName;
         }
 
         public static string SaveEpubFileDialog()
@@ -43,7 +43,7 @@ namespace ePubPack
 
         public static string SaveEpubFileDialog(string initialPath)
         {
-            string _FN = null;
+            string fileName = null;
 
             Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
 
@@ -64,9 +64,9 @@ namespace ePubPack
             var result = dlg.ShowDialog();
 
             if ((result == true) && (result.HasValue))
-                _FN = dlg.FileName;
+                fileName = dlg.FileName;
 
-            return _FN;
+            return fileName;
         }
 
 
